@@ -1,9 +1,7 @@
 using UnityEngine;
-using SyraVio.UITreats;
 using System;
 using System.Globalization;
 using UnityEngine.UI;
-using UnitySampleAssets.CrossPlatformInput;
 using UnityEngine.SceneManagement;
 
 /// <summary>

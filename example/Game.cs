@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// The host's hands: starts the player on a fresh save, runs frames, taps buttons and reads labels.
+/// </summary>
+public static class Game
+{
+    /// <summary>A fresh save and a new start of the player, on the main menu.</summary>
+    public static void Start()
+    {
+        PlayerLoop.Clear();
+        PlayerPrefs.DeleteAll();
+        SceneManager.sceneLoaded -= Scenes.Build;
+        SceneManager.sceneLoaded += Scenes.Build;
+        Load("MainMenu");
+    }
+
+    /// <summary>Loads a scene as the game does, and runs its first frames.</summary>
+    public static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Run(3);
+    }
+
+    public static void Run(int frames) { PlayerLoop.Run(frames); }
+
+    public static void Seconds(float seconds) { Run((int)Math.Round(seconds / Time.fixedDeltaTime)); }
+
+    public static GameObject Find(string name) { return GameObject.Find(name); }
+
+    /// <summary>The player's tap on the named button.</summary>
+    public static void Tap(string button) { Find(button).GetComponent<Button>().onClick.Invoke(); }
+
+    public static string Label(string name) { return Find(name).GetComponent<Text>().text; }
+
+    public static string Scene { get { return SceneManager.GetActiveScene().name; } }
+}
