@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -12,10 +13,23 @@ public static class Game
     public static void Start()
     {
         PlayerLoop.Clear();
+        ResetScripts();
         PlayerPrefs.DeleteAll();
         SceneManager.sceneLoaded -= Scenes.Build;
         SceneManager.sceneLoaded += Scenes.Build;
         Load("MainMenu");
+    }
+
+    /// <summary>Gives the scripts' static fields their first values again, as a new start of the
+    /// player does.</summary>
+    static void ResetScripts()
+    {
+        foreach (var type in typeof(Hangar).Assembly.GetTypes())
+        {
+            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.IsInitOnly && !field.IsLiteral) field.SetValue(null, null);
+            type.TypeInitializer?.Invoke(null, null);
+        }
     }
 
     /// <summary>Loads a scene as the game does, and runs its first frames.</summary>
@@ -33,6 +47,9 @@ public static class Game
 
     /// <summary>The player's tap on the named button.</summary>
     public static void Tap(string button) { Find(button).GetComponent<Button>().onClick.Invoke(); }
+
+    /// <summary>The tap on a mission card's button.</summary>
+    public static void TapCard(string card) { Find(card).transform.Find("Button").GetComponent<Button>().onClick.Invoke(); }
 
     public static string Label(string name) { return Find(name).GetComponent<Text>().text; }
 

@@ -20,6 +20,13 @@ public static class Program
         Game.Run(2);
         Show("Hangar", "ShipName", "Speed", "Fuel", "Capacity");
         Console.WriteLine("   Gold: " + Game.Label("Gold"));
+
+        Console.WriteLine("== Hangar: Go");
+        Game.Tap("Buy");
+        Game.Run(3);
+        Console.WriteLine("== Missions (gold " + Game.Label("Gold") + ")");
+        foreach (var card in new[] { "RepairCard", "LaunchCard", "CargoCard" })
+            Console.WriteLine("   " + card + ": cargo " + Game.Label(card + "Cargo") + ", reward " + Game.Label(card + "Reward"));
         if (PlayerLoop.exceptions.Count > 0) Environment.Exit(1);
     }
 }

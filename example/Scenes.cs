@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using TalroDor.VSRATE;
 
 /// <summary>
 /// The game's scenes, built in code when SceneManager loads them: the objects that the scripts look
@@ -18,6 +19,9 @@ public static class Scenes
     {
         { "MainMenu", MainMenu },
         { "Hangar", Hangar },
+        { "Upgrades", Upgrades },
+        { "Missions", Missions },
+        { "shuttleLevel", () => { } },
     };
 
     public static void Build(Scene scene, LoadSceneMode mode) { builders[scene.name](); }
@@ -49,6 +53,30 @@ public static class Scenes
         return button;
     }
 
+    /// <summary>A button that carries the script whose method it calls.</summary>
+    static T ButtonWith<T>(string name, Func<T, Action> method, Transform parent = null) where T : Component
+    {
+        var script = Add<T>(name, parent);
+        script.gameObject.AddComponent<Button>().onClick.AddListener(method(script));
+        return script;
+    }
+
+    /// <summary>A tutorial's Next and Close buttons.</summary>
+    static void TutorButtons(Transform tutor, Action next, Action close)
+    {
+        Button("TutorNext", next, tutor);
+        Button("TutorClose", close, tutor);
+    }
+
+    static readonly AudioClip theme = new AudioClip { name = "theme", length = 120 };
+
+    static void Music()
+    {
+        var music = Obj("Music");
+        music.AddComponent<NTMusic>();
+        music.GetComponent<AudioSource>().clip = theme;
+    }
+
     /// <summary>The loading cover that a scene shows as it leaves.</summary>
     static GameObject Dummy() { return Obj("Dummy", null, false); }
 
@@ -57,10 +85,37 @@ public static class Scenes
         var menu = Add<MainMenu>("MainMenu");
         menu.playButton = Button("Play", null);
         menu.Dummy = Dummy();
+        Music();
+
+        var tutor = Add<TutorMenu>("Tutor");
+        tutor.text = Label("TutorText", tutor.transform);
+        TutorButtons(tutor.transform, tutor.NextText, tutor.CloseTutor);
+
+        var rating = Add<RateUsManager>("RateUsManager");
+        rating.email = "support@example.com";
+        rating.window = Obj("RatingWindow", null, false);
+        var starsManager = rating.gameObject.AddComponent<StarsManager>();
+        starsManager.stars = new GameObject[5];
+        for (int i = 0; i < starsManager.stars.Length; i++)
+        {
+            int star = i;
+            starsManager.stars[i] = Button("Star" + i, () => starsManager.OnClicked(star), rating.window.transform).gameObject;
+            starsManager.stars[i].AddComponent<Image>();
+        }
+        ButtonWith<ButtonRateUs>("WindowRateUs", b => b.OnClikedRateUs, rating.window.transform);
+        ButtonWith<ButtonSendEmail>("SendEmail", b => b.OnClikedSendEmail, rating.window.transform);
+        ButtonWith<ButtonClose>("CloseRating", b => b.OnClickedClose, rating.window.transform);
+        Add<GraphicIgnoreRaycast>("Overlay", rating.window.transform).gameObject.AddComponent<Image>();
+        var toggle = ButtonWith<ButtonShowRatingWindows>("RatingToggle", b => b.OnClicked);
+        toggle.text = Label("RatingToggleLabel", toggle.transform);
+
+        ButtonWith<URLButton>("FreeGames", b => b.FreeGamesBtn);
+        ButtonWith<URLButton>("RateUs", b => b.RateUs);
     }
 
     static void Hangar()
     {
+        Music();
         var hangar = Add<Hangar>("Hangar");
         hangar.speedLabel = Label("Speed");
         hangar.fuelLabel = Label("Fuel");
@@ -85,5 +140,55 @@ public static class Scenes
         }).ToArray();
         slider.leftButton = Button("Left", slider.MoveLeft);
         slider.rightButton = Button("Right", slider.MoveRight);
+    }
+
+    static void Upgrades()
+    {
+        var upgrade = Add<Upgrade>("Upgrade");
+        upgrade.gold = Label("Gold");
+        upgrade.Dummy = Dummy();
+        Button("ToHangar", upgrade.ToHangar);
+        foreach (UpgradeElem.UpgradeTypes type in Enum.GetValues(typeof(UpgradeElem.UpgradeTypes)))
+        {
+            var elem = Add<UpgradeElem>(type + "Upgrade");
+            elem.upgradeType = type;
+            elem.type = Label(type + "Type", elem.transform, type.ToString().ToUpper());
+            elem.level = Label(type + "Level", elem.transform);
+            elem.price = Label(type + "Price", elem.transform);
+            elem.buyButton = Button(type + "Buy", null, elem.transform);
+        }
+
+        var tutor = Add<UpgradeTutor>("Tutor");
+        tutor.text = Label("TutorText", tutor.transform);
+        TutorButtons(tutor.transform, tutor.NextText, tutor.CloseTutor);
+    }
+
+    static void Missions()
+    {
+        var missions = Add<Missions>("Missions");
+        missions.gold = Label("Gold");
+        missions.Dummy = Dummy();
+        Button("ToHangar", missions.ToHangar);
+
+        // A card's "Button" child holds its reward label first, which Missions sorts the cards by.
+        Func<string, MissionElement.MissionsTypes, int, MissionElement> card = (name, type, slot) =>
+        {
+            var element = Add<MissionElement>(name);
+            element.missionType = type;
+            element.transform.localPosition = new Vector3(0, 300 - 300 * slot, 0);
+            element.distance = Label(name + "Distance", element.transform);
+            element.mass = Label(name + "Cargo", element.transform);
+            var button = Button("Button", () => missions.ToGame(element), element.transform);
+            element.reward = Label(name + "Reward", button.transform);
+            return element;
+        };
+        missions.repairMission = card("RepairCard", MissionElement.MissionsTypes.repair, 0);
+        missions.launchMission = card("LaunchCard", MissionElement.MissionsTypes.launch, 1);
+        missions.cargoMission = card("CargoCard", MissionElement.MissionsTypes.cargo, 2);
+        missions.elementsList = new List<Transform> { missions.repairMission.transform, missions.launchMission.transform, missions.cargoMission.transform };
+
+        var tutor = Add<MissionsTutor>("Tutor");
+        tutor.text = Label("TutorText", tutor.transform);
+        TutorButtons(tutor.transform, tutor.NextText, tutor.CloseTutor);
     }
 }

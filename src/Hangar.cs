@@ -139,8 +139,8 @@ public class Hangar : MonoBehaviour
         Debug.Log(_priceCurrentShip);
         if (!System.Convert.ToBoolean(PlayerPrefs.GetString(_currentShip + "Unlock", "false")))
         {
-            // Gold must be strictly above the price; equal gold does not buy.
-            if (PlayerPrefs.GetInt("gold") > _priceCurrentShip)
+            // Gold must be at least the price, as in UpgradeElem.
+            if (PlayerPrefs.GetInt("gold") >= _priceCurrentShip)
             {
                 Debug.Log("BUY");
                 PlayerPrefs.SetString(_currentShip + "Unlock", "true");

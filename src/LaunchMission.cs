@@ -30,7 +30,6 @@ public static class LaunchMission
         Debug.Log(PlayerPrefs.GetString(PlayerPrefs.GetString("currentShip"), "SpaceBee"));
 
         _currentShip = PlayerPrefs.GetString("currentShip", "SpaceBee");
-        _currentShip = "SpaceBee";
         Debug.LogError(_currentShip);
 
         // Each case must add as many cargo entries as reward entries, because one index reads both

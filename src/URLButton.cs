@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 public class URLButton : MonoBehaviour {
@@ -11,7 +12,8 @@ public class URLButton : MonoBehaviour {
 
 	void SetCompanyName () {
 
-		switch (bundle.Length >= 15 ? bundle.Substring (0, 15) : bundle) {
+		// The publisher is named by the bundle id's first two dot-separated parts.
+		switch (string.Join (".", bundle.Split ('.').Take (2))) {
 			case "com.evrotro":
 				companyName = "Publisher+Alpha";
 				break;

@@ -20,4 +20,23 @@ public abstract class GameTest : IDisposable
         Game.Tap("Play");
         Game.Run(3);
     }
+
+    /// <summary>From the hangar, through its buttons, to the named ship, bought if need be; it
+    /// becomes the current ship.</summary>
+    protected static void ViewShip(string ship)
+    {
+        for (int i = 0; i < System.Array.IndexOf(Scenes.Ships, ship); i++)
+        {
+            Game.Tap("Right");
+            Game.Seconds(1.1f);
+        }
+        if (PlayerPrefs.GetString(ship + "Unlock", "false") != "true") Game.Tap("Buy");
+    }
+
+    /// <summary>From the hangar, with the current ship, to the missions screen.</summary>
+    protected static void ToMissions()
+    {
+        Game.Tap("Buy");
+        Game.Run(3);
+    }
 }
