@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -20,16 +21,20 @@ public static class Game
         Load("MainMenu");
     }
 
+    static Dictionary<FieldInfo, object> firstValues;
+
     /// <summary>Gives the scripts' static fields their first values again, as a new start of the
     /// player does.</summary>
     static void ResetScripts()
     {
-        foreach (var type in typeof(Hangar).Assembly.GetTypes())
+        if (firstValues == null)
         {
-            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!field.IsInitOnly && !field.IsLiteral) field.SetValue(null, null);
-            type.TypeInitializer?.Invoke(null, null);
+            firstValues = new Dictionary<FieldInfo, object>();
+            foreach (var type in typeof(Hangar).Assembly.GetTypes())
+                foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!field.IsInitOnly && !field.IsLiteral) firstValues[field] = field.GetValue(null);
         }
+        foreach (var first in firstValues) first.Key.SetValue(null, first.Value);
     }
 
     /// <summary>Loads a scene as the game does, and runs its first frames.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -10,6 +11,11 @@ public static class Program
     {
         Console.WriteLine("== " + screen);
         foreach (var label in labels) Console.WriteLine("   " + Game.Label(label));
+    }
+
+    static void FlightData()
+    {
+        Console.WriteLine("   " + string.Join(", ", new[] { "SpeedData", "HeightData", "MassData", "FuelData", "PressureData" }.Select(Game.Label)));
     }
 
     public static void Main()
@@ -27,6 +33,36 @@ public static class Program
         Console.WriteLine("== Missions (gold " + Game.Label("Gold") + ")");
         foreach (var card in new[] { "RepairCard", "LaunchCard", "CargoCard" })
             Console.WriteLine("   " + card + ": cargo " + Game.Label(card + "Cargo") + ", reward " + Game.Label(card + "Reward"));
+
+        Game.TapCard("CargoCard");
+        Game.Run(3);
+        Console.WriteLine("== " + Game.Scene + ": mission " + CurrentMission.type + ", cargo " + CurrentMission.cargo + "k kg, reward " + CurrentMission.reward);
+        Game.Tap("StartButton");
+        for (int i = 0; i < 12; i++)
+        {
+            Game.Seconds(1);
+            Console.WriteLine("   countdown " + Game.Label("Countdown"));
+        }
+        var gas = Game.Find("GasStick").GetComponent<EasyJoystick>();
+        gas.JoystickTouch = new Vector2(0, 1);
+        while (Game.Scene == "shuttleLevel" && Time.time < 120)
+        {
+            Game.Seconds(3);
+            FlightData();
+        }
+
+        Console.WriteLine("== " + Game.Scene);
+        Game.Seconds(6);
+        FlightData();
+        var ship = Game.Find(PlayerPrefs.GetString("currentShip"));
+        for (int ring = 0; ring < 3; ring++)
+        {
+            Console.WriteLine("   ring " + ring + " passed");
+            Game.Find("Ring" + ring).SendMessage("OnTriggerEnter", ship.GetComponent<Collider>());
+            Game.Run(1);
+        }
+        Game.Run(2);
+        Console.WriteLine("== " + Game.Scene);
         if (PlayerLoop.exceptions.Count > 0) Environment.Exit(1);
     }
 }

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TalroDor.VSRATE;
+using UnityStandardAssets.Cameras;
 
 /// <summary>
 /// The game's scenes, built in code when SceneManager loads them: the objects that the scripts look
@@ -21,7 +22,9 @@ public static class Scenes
         { "Hangar", Hangar },
         { "Upgrades", Upgrades },
         { "Missions", Missions },
-        { "shuttleLevel", () => { } },
+        { "shuttleLevel", ShuttleLevel },
+        { "Stratosphere", Stratosphere },
+        { "Earth Scene", () => { } },
     };
 
     public static void Build(Scene scene, LoadSceneMode mode) { builders[scene.name](); }
@@ -190,5 +193,153 @@ public static class Scenes
         var tutor = Add<MissionsTutor>("Tutor");
         tutor.text = Label("TutorText", tutor.transform);
         TutorButtons(tutor.transform, tutor.NextText, tutor.CloseTutor);
+    }
+
+    static readonly string[] Sounds = { "expSnd", "shuttleStartUp", "countdown", "shuttleEngine", "shuttleInSpace", "exhaustedSnd", "smallEngine" };
+
+    /// <summary>A stage or booster: a body that rides on the ship until dropped, with its flame.</summary>
+    static GameObject Booster(string name, Transform parent)
+    {
+        var booster = Obj(name, parent);
+        var body = booster.AddComponent<Rigidbody>();
+        body.mass = 10000;
+        body.isKinematic = true;
+        Obj("Fire", booster.transform, false);
+        return booster;
+    }
+
+    /// <summary>A ship of the flight scenes, off until the scene switches the current one on.
+    /// SpaceBee and PhotonM fly with RocketController, NeedleX and StarDagon with ShuttleController.</summary>
+    static GameObject Ship(string name)
+    {
+        var ship = Obj(name, null, false);
+        ship.tag = "shuttle";
+        ship.AddComponent<Collider>();
+        var body = ship.AddComponent<Rigidbody>();
+        body.mass = name == "SpaceBee" ? 100000 : name == "NeedleX" ? 150000 : 250000;
+        body.drag = 0.05f;
+        body.angularDrag = 5;
+        var emitters = new[] { Add<EllipsoidParticleEmitter>("Smoke", ship.transform) };
+        var backFire = Obj("BackFire", ship.transform, false);
+        var explosion = Obj("Explosion", ship.transform, false);
+        if (name == "SpaceBee" || name == "PhotonM")
+        {
+            var rocket = ship.AddComponent<RocketController>();
+            rocket.firstStage = Booster("FirstStage", ship.transform).AddComponent<Stage>();
+            rocket.secondStage = Booster("SecondStage", ship.transform).AddComponent<Stage>();
+            foreach (var stage in new[] { rocket.firstStage, rocket.secondStage })
+            {
+                stage.Fire = stage.transform.Find("Fire").gameObject;
+                stage.leftStage = Booster("LeftBooster", stage.transform);
+                stage.rightStage = Booster("RightBooster", stage.transform);
+            }
+            rocket.particleEmitter = emitters;
+            rocket.spaceParticleEmitter = Add<EllipsoidParticleEmitter>("SpaceFlame", ship.transform);
+            rocket.BackFire = backFire;
+            rocket.exp = explosion;
+        }
+        else
+        {
+            var shuttle = ship.AddComponent<ShuttleController>();
+            shuttle.stage = Booster("Boosters", ship.transform).AddComponent<ShuttleStage>();
+            shuttle.stage.Fire = shuttle.stage.transform.Find("Fire").gameObject;
+            shuttle.stage.leftStage = Booster("LeftBooster", shuttle.stage.transform);
+            shuttle.stage.rightStage = Booster("RightBooster", shuttle.stage.transform);
+            shuttle.fire = Obj("Fire", ship.transform, false);
+            shuttle.particleEmitter = emitters;
+            shuttle.BackFire = backFire;
+            shuttle.exp = explosion;
+        }
+        return ship;
+    }
+
+    /// <summary>What the flight scenes share, handed to the scene's manager (LaunchPad, Stratosphere
+    /// or Space2): its ships, panels and displays, with the buttons wired to its methods; the flight
+    /// display with its sticks and start button, the camera rig, the sounds and the radio.</summary>
+    static DataView Flight(dynamic manager, float pathLength)
+    {
+        manager.ships = Ships.Select(Ship).ToArray();
+        manager.Dummy = Dummy();
+        GameObject lose = Obj("LosePanel", null, false), pause = Obj("PausePopup", null, false);
+        manager.lose = lose;
+        manager.pausePopup = pause;
+        Button("Replay", () => manager.Replay(), lose.transform);
+        Button("ToHangar", () => manager.ToHangar(), lose.transform);
+        Button("ClosePause", () => manager.ClosePause(), pause.transform);
+        Button("OpenPause", () => manager.OpenPause());
+        Button("FadeDisplays", () => manager.FadeDisplays());
+        Obj("Earth").tag = "earth";
+        Obj("CosmosCenter").tag = "cosmosCenter";
+
+        var rig = Add<MyCam>("CameraRig");
+        var pivot = Obj("Pivot", rig.transform);
+        rig.cam = Add<Camera>("MainCamera", pivot.transform);
+        rig.cam.tag = "MainCamera";
+        rig.camScript = rig.cam.gameObject.AddComponent<ProtectCameraFromWallClip>();
+        rig.zooms = new[]
+        {
+            new ZoomStats { relativeMouseSencity = 300, pivotHeight = 2, camDistance = 30, fildOfView = 60 },
+            new ZoomStats { relativeMouseSencity = 300, pivotHeight = 4, camDistance = 60, fildOfView = 60 },
+            new ZoomStats { relativeMouseSencity = 200, pivotHeight = 8, camDistance = 120, fildOfView = 50 },
+        };
+        Button("Zoom", rig.Zoom);
+
+        var view = Add<DataView>("DataView");
+        view.gasJoystick = Add<EasyJoystick>("GasStick");
+        view.torqueJoystick = Add<EasyJoystick>("TorqueStick");
+        view.heightLable = Label("HeightLabel");
+        view.fuelLevel = Add<Image>("FuelLevel");
+        view.fuelLbl = Label("FuelLabel");
+        view.startButton = Button("StartButton", null);
+        view.myCam = rig;
+        view.dataDisplay = Add<DataDisplay>("DataDisplay");
+        view.dataDisplay.SpeedLable = Label("SpeedData", view.dataDisplay.transform);
+        view.dataDisplay.HeightLabel = Label("HeightData", view.dataDisplay.transform);
+        view.dataDisplay.MassLabel = Label("MassData", view.dataDisplay.transform);
+        view.dataDisplay.FuelLabel = Label("FuelData", view.dataDisplay.transform);
+        view.dataDisplay.PressureLabel = Label("PressureData", view.dataDisplay.transform);
+
+        var path = Add<BuildTrajectory>("TrajectoryPath");
+        for (int i = 0; i <= 6; i++) Obj("Waypoint" + i, path.transform).transform.localPosition = new Vector3(0, pathLength * i / 6, 0);
+        var trajectory = Add<TrajectoryDisplay>("TrajectoryDisplay");
+        trajectory.wrongWay = Obj("Plot", trajectory.transform).transform;
+        trajectory.correctAngle = Label("CorrectCourse", trajectory.transform, "Correct your trajectory");
+        trajectory.correctAngle.color = new Color(1, 1, 1, 0);
+        var graph = Add<Trajectory>("Graph", trajectory.transform);
+        graph.gameObject.AddComponent<ParticleSystem>();
+        graph.function = Trajectory.FunctionOption.Sine;
+        manager.displays = new[] { view.dataDisplay.gameObject, trajectory.gameObject };
+
+        foreach (var sound in Sounds) Add<NTSound>(sound).audio.clip = new AudioClip { name = sound, length = 2 };
+        var radio = Add<RadioController>("Radio");
+        radio.sounds = new List<NTSound>();
+        for (int i = 0; i < 3; i++) Add<NTSound>("Radio" + i, radio.transform).audio.clip = new AudioClip { name = "radio" + i, length = 2 };
+        return view;
+    }
+
+    static void ShuttleLevel()
+    {
+        var pad = Add<LaunchPad>("LaunchPad");
+        DataView view = Flight(pad, 30000);
+        pad.countdownLabel = Label("Countdown");
+        pad.countdownLabel.gameObject.SetActive(false);
+        view.startButton.onClick.AddListener(pad.StartCountdown);
+
+        var tutor = Add<GameplayTutor>("Tutor");
+        tutor.text = Label("TutorText", tutor.transform);
+        TutorButtons(tutor.transform, tutor.NextText, tutor.CloseTutor);
+    }
+
+    static void Stratosphere()
+    {
+        var stratosphere = Add<Stratosphere>("Stratosphere");
+        Flight(stratosphere, 3000);
+        stratosphere.rings = new GameObject[3];
+        for (int i = 0; i < stratosphere.rings.Length; i++)
+        {
+            stratosphere.rings[i] = Add<TrajectoryTrigger>("Ring" + i).gameObject;
+            stratosphere.rings[i].transform.position = new Vector3(0, 500 * (i + 1), 0);
+            stratosphere.rings[i].SetActive(i == 0);
+        }
     }
 }

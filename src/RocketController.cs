@@ -214,7 +214,6 @@ public class RocketController : MonoBehaviour {
 					if(smallEngine.IsPlaying()){
 						smallEngine.Stop();
 					}
-					FuelUpdate ();
 				} else {
 					if (shuttleEngine != null) {
 						shuttleEngine.gameObject.GetComponent<AudioSource>().Stop();
@@ -269,8 +268,7 @@ public class RocketController : MonoBehaviour {
 			}
 		}
 
-		// This runs every step, so fuel can be used twice in a step when thrust is applied on
-		// orbit.
+		// Fuel is used once a step, here.
 		FuelUpdate ();
 	}
 

@@ -111,9 +111,6 @@ public class ShuttleController : MonoBehaviour
             startUpSnd.PlayOneShot();
             GameObject spaceCenter = GameObject.FindGameObjectWithTag("cosmosCenter");
             _startCoords = spaceCenter.transform.position;
-            // This timer runs alongside the 6 s one that AscentToOrbit starts, because this Invoke
-            // does not set _stageRemove.
-            Invoke("RemoveStage", 7f);
         }
         else
         {

@@ -33,6 +33,36 @@ public abstract class GameTest : IDisposable
         if (PlayerPrefs.GetString(ship + "Unlock", "false") != "true") Game.Tap("Buy");
     }
 
+    /// <summary>From a fresh save to the launch pad with the named ship and a cargo mission.</summary>
+    protected static void Launch(string ship = "SpaceBee")
+    {
+        ToHangar(gold: 30000);
+        ViewShip(ship);
+        ToMissions();
+        Game.TapCard("CargoCard");
+        Game.Run(3);
+    }
+
+    /// <summary>Launched as the game would, and at 30 km.</summary>
+    protected static void ToStratosphere(string ship = "SpaceBee")
+    {
+        Launch(ship);
+        Game.Load("Stratosphere");
+    }
+
+    protected static void Stick(string stick, float x, float y)
+    {
+        Game.Find(stick).GetComponent<EasyJoystick>().JoystickTouch = new Vector2(x, y);
+    }
+
+    /// <summary>The flight display's fuel share, at its next refresh.</summary>
+    protected static float NextFuel()
+    {
+        var shown = Game.Label("FuelData");
+        for (int i = 0; i < 100 && Game.Label("FuelData") == shown; i++) Game.Run(1);
+        return float.Parse(Game.Label("FuelData").Split(' ')[1].TrimEnd('%'));
+    }
+
     /// <summary>From the hangar, with the current ship, to the missions screen.</summary>
     protected static void ToMissions()
     {

@@ -9,6 +9,7 @@ public class MenuTests : GameTest
     static void Open(string scene)
     {
         if (scene == "MainMenu") return;
+        if (scene == "shuttleLevel") { Launch(); return; }
         ToHangar();
         if (scene == "Upgrades") Game.Tap("ToUpgrade");
         if (scene == "Missions") Game.Tap("Buy");
@@ -19,6 +20,7 @@ public class MenuTests : GameTest
     [InlineData("MainMenu", "tutorMenu", 2)]
     [InlineData("Upgrades", "tutorUpgrade", 5)]
     [InlineData("Missions", "tutorMissions", 2)]
+    [InlineData("shuttleLevel", "tutorGameplay", 7)]
     public void Job20_TutorialShowsItsTipsInTurnThenStaysHidden(string scene, string seenKey, int tips)
     {
         Open(scene);

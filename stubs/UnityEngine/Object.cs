@@ -92,6 +92,9 @@ namespace UnityEngine
             var running = Behaviours().Where(b => b.awoken && b.isActiveAndEnabled).ToList();
             active = value;
             foreach (var b in running) b.Call("OnDisable");
+            // Outside a scene's building, what comes active wakes at once, as in Unity.
+            if (!SceneManagement.SceneManager.building)
+                foreach (var b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy).ToList()) { b.awoken = true; b.Call("Awake"); }
         }
 
         IEnumerable<MonoBehaviour> Behaviours()
@@ -263,7 +266,7 @@ namespace UnityEngine
         {
             foreach (var t in timers.ToArray())
             {
-                if (!timers.Contains(t) || t.due > Time.now + 1e-6) continue;
+                if (!timers.Contains(t) || t.due > Time.now + 1e-3) continue;
                 if (t.owner.destroyed || (t.routine != null && !t.owner.gameObject.activeInHierarchy)) timers.Remove(t);
                 else if (t.routine != null) Step(t);
                 else

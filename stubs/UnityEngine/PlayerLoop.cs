@@ -102,6 +102,7 @@ namespace UnityEngine.SceneManagement
     {
         static Scene active;
         internal static string pending;
+        internal static bool building;
 
         /// <summary>Raised when a scene has loaded: the host builds its objects here.</summary>
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
@@ -119,7 +120,9 @@ namespace UnityEngine.SceneManagement
             foreach (var g in GameObject.all.ToArray())
                 if (g.transform.parent == null && !g.keep) GameObject.DestroyNow(g);
             Time.timeSinceLevelLoad = 0;
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+            building = true;
+            try { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }
+            finally { building = false; }
         }
     }
 }

@@ -70,7 +70,7 @@ namespace UnityStandardAssets.Cameras
 
             // Zones are in screen pixels and only checked when a touch begins.
             noToucheZones[0] = new Rect(0, 0, 0.25f * Screen.width, 0.25f * Screen.width);
-            noToucheZones[1] = new Rect(0.85f, 0, 0.25f * Screen.width, 0.6f * Screen.width);
+            noToucheZones[1] = new Rect(0.85f * Screen.width, 0, 0.25f * Screen.width, 0.6f * Screen.width);
         }
 
 
@@ -288,7 +288,10 @@ namespace UnityStandardAssets.Cameras
 
         public void SetCam(int zoomLvl)
         {
-        
+            mouseSensity = zooms[zoomLvl].mouseSensity;
+            m_Pivot.localPosition = new Vector3(0, zooms[zoomLvl].pivotHeight, 0);
+            m_Cam.localPosition = new Vector3(0, 0, -zooms[zoomLvl].camDistance);
+            cam.fieldOfView = zooms[zoomLvl].fildOfView;
         }
     }
 }
