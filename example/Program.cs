@@ -62,7 +62,20 @@ public static class Program
             Game.Run(1);
         }
         Game.Run(2);
-        Console.WriteLine("== " + Game.Scene);
+        var target = UnityEngine.Object.FindObjectOfType<Pointer3D>().target.gameObject;
+        Console.WriteLine("== " + Game.Scene + ": target " + target.name + " at " + target.transform.position);
+        Game.Seconds(3);
+        FlightData();
+        Console.WriteLine("   timer " + Game.Label("Timer") + ", distance " + Game.Label("Distance"));
+        int gold = PlayerPrefs.GetInt("gold");
+        Console.WriteLine("   target reached");
+        target.SendMessage("OnTriggerEnter", Game.Find(PlayerPrefs.GetString("currentShip")).GetComponent<Collider>());
+        Console.WriteLine("   button: " + Game.Label("QuestLabel"));
+        Game.Tap("QuestButton");
+        Console.WriteLine("== Bonus: " + Game.Label("BonusCount"));
+        Game.Tap("ToHangar");
+        Game.Run(3);
+        Console.WriteLine("== " + Game.Scene + ": gold " + gold + " before the mission, " + Game.Label("Gold") + " after");
         if (PlayerLoop.exceptions.Count > 0) Environment.Exit(1);
     }
 }

@@ -24,7 +24,7 @@ public static class Scenes
         { "Missions", Missions },
         { "shuttleLevel", ShuttleLevel },
         { "Stratosphere", Stratosphere },
-        { "Earth Scene", () => { } },
+        { "Earth Scene", EarthScene },
     };
 
     public static void Build(Scene scene, LoadSceneMode mode) { builders[scene.name](); }
@@ -333,7 +333,7 @@ public static class Scenes
     static void Stratosphere()
     {
         var stratosphere = Add<Stratosphere>("Stratosphere");
-        Flight(stratosphere, 3000);
+        DataView view = Flight(stratosphere, 3000);
         stratosphere.rings = new GameObject[3];
         for (int i = 0; i < stratosphere.rings.Length; i++)
         {
@@ -341,5 +341,50 @@ public static class Scenes
             stratosphere.rings[i].transform.position = new Vector3(0, 500 * (i + 1), 0);
             stratosphere.rings[i].SetActive(i == 0);
         }
+        var ringArrow = Add<PointerToTarget>("RingArrow");
+        ringArrow.gameObject.AddComponent<Renderer>();
+        ringArrow.gameObject.AddComponent<Image>();
+        ringArrow.goTarget = stratosphere.rings[0];
+        ringArrow.myCamera = view.myCam.cam;
+    }
+
+    /// <summary>A mission target that MissionTargetGenerator copies.</summary>
+    static GameObject Target(string name, Transform prefabs)
+    {
+        var target = Obj(name, prefabs);
+        target.AddComponent<Collider>();
+        target.AddComponent<TargetTrigger>();
+        return target;
+    }
+
+    static void EarthScene()
+    {
+        var prefabs = Obj("Prefabs", null, false);
+        var generator = Add<MissionTargetGenerator>("TargetGenerator");
+        generator.station = Target("Station", prefabs.transform);
+        generator.hubble = Target("Hubble", prefabs.transform);
+        generator.point = Target("Point", prefabs.transform);
+        generator.centerPoint = Obj("CenterPoint").transform;
+        generator.time = Label("Timer");
+        generator.distance = Label("Distance");
+        Add<Pointer3D>("Pointer3D");
+        Add<PointerToTarget2>("TargetArrow").gameObject.AddComponent<Image>();
+        Obj("TargetLabel").AddComponent<RectTransform>().gameObject.AddComponent<TargetLabel>();
+
+        var quest = Add<QuestController>("QuestController");
+        quest.questButton = Button("QuestButton", null);
+        Label("QuestLabel", quest.questButton.transform);
+        quest.questButton.gameObject.SetActive(false);
+        quest.popup = Obj("BonusPopup", null, false);
+        Label("BonusCount", quest.popup.transform);
+        Button("Replay", quest.Replay, quest.popup.transform);
+        Button("ToHangar", quest.ToHangar, quest.popup.transform);
+
+        Add<CloudRotation>("Clouds");
+        Add<Crosshair>("Crosshair").crosshairTexture = new Texture2D(32, 32);
+
+        var space = Add<Space2>("Space2");
+        Flight(space, 3000);
+        Button("ToUpgrade", space.ToUpgrade, space.lose.transform);
     }
 }

@@ -67,6 +67,7 @@ public class MissionTargetGenerator : MonoBehaviour
 
 	        targetPos = orbit.transform.position;
 	        FindObjectOfType<Pointer3D>().target = orbit.transform;
+	        FindObjectOfType<PointerToTarget2>().InitTarget(orbit);
             Debug.Log("Pos: "+pos+"Rot: "+rot);
 	    }
 	}

@@ -17,6 +17,7 @@ public class PointerToTarget2 : MonoBehaviour
         t = go.transform;
         t2 = gameObject.transform;
         targetLabel = FindObjectOfType<TargetLabel>();
+        targetLabel.target = t;
     }
 
    
@@ -45,12 +46,12 @@ public class PointerToTarget2 : MonoBehaviour
         // Degrees counterclockwise from the right, normalized to 0..360 below.
         float angle = (Mathf.Atan2(target.y - screenCenter.y, target.x - screenCenter.x) * Mathf.Rad2Deg);
         float kEdges;
-        // Screen sizes are ints, so this is integer division: 1920 over 1080 gives 1, cornerAngle
-        // 180, and edge borders at 45°, 135°, 225° and 315°.
+        // Divided as floats: 1920 over 1080 gives 1.78, cornerAngle 129.6, and edge borders at
+        // about 32°, 148°, 212° and 328°.
         if (Screen.width > Screen.height)
-            kEdges = Screen.width / Screen.height;
+            kEdges = (float)Screen.width / Screen.height;
         else
-            kEdges = Screen.height / Screen.width;
+            kEdges = (float)Screen.height / Screen.width;
         float cornerAngle = 360 / (kEdges + 1);
 
         if (angle < 0) angle = angle + 360;

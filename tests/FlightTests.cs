@@ -158,13 +158,15 @@ public class FlightTests : GameTest
     }
 
     [Theory]
-    [InlineData("SpaceBee", 5.5f)]
-    [InlineData("NeedleX", 6.5f)]
-    public void Job14_OnOrbitTheSticksThrustBackFireAndSteer(string ship, float orbit)
+    [InlineData("SpaceBee", "Stratosphere", "Smoke", 5.5f)]
+    [InlineData("NeedleX", "Stratosphere", "Smoke", 6.5f)]
+    [InlineData("SpaceBee", "Earth Scene", "SpaceFlame", 5.5f)]
+    public void Job14_OnOrbitTheSticksThrustBackFireAndSteer(string ship, string scene, string flame, float orbit)
     {
-        ToStratosphere(ship);
+        Launch(ship);
+        Game.Load(scene);
         Game.Seconds(orbit);
-        var smoke = Ship.Find("Smoke").GetComponent<EllipsoidParticleEmitter>();
+        var smoke = Ship.Find(flame).GetComponent<EllipsoidParticleEmitter>();
         var fuel = NextFuel();
         Game.Seconds(1.6f);
         Assert.Equal(fuel, NextFuel());
@@ -184,9 +186,10 @@ public class FlightTests : GameTest
     }
 
     [Theory]
-    [InlineData("shuttleLevel")]
-    [InlineData("Stratosphere")]
-    public void Job15_HittingTheEarthLosesStopsTimeShowsAnAdAndReplayRestarts(string scene)
+    [InlineData("shuttleLevel", "Replay", "shuttleLevel")]
+    [InlineData("Stratosphere", "Replay", "shuttleLevel")]
+    [InlineData("Earth Scene", "ToUpgrade", "Upgrades")]
+    public void Job15_HittingTheEarthLosesStopsTimeShowsAnAdAndItsButtonsLeave(string scene, string button, string next)
     {
         Launch();
         if (scene != Game.Scene) Game.Load(scene);
@@ -196,10 +199,10 @@ public class FlightTests : GameTest
         Assert.NotNull(Game.Find("LosePanel"));
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(ads + 1, MIBEVO_Show.Instance.shown + GMHZ_Show.Instance.shown);
-        Game.Tap("Replay");
+        Game.Tap(button);
         Game.Run(3);
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal("shuttleLevel", Game.Scene);
+        Assert.Equal(next, Game.Scene);
     }
 
     [Fact]
@@ -220,6 +223,7 @@ public class FlightTests : GameTest
     [Theory]
     [InlineData("shuttleLevel")]
     [InlineData("Stratosphere")]
+    [InlineData("Earth Scene")]
     public void Job16_PauseStopsAndRestartsTimeAndDisplaysToggle(string scene)
     {
         Launch();

@@ -1,0 +1,145 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
+using Xunit;
+
+public class EarthTests : GameTest
+{
+    static Transform Target { get { return UnityEngine.Object.FindObjectOfType<Pointer3D>().target; } }
+
+    static void ToEarth(string card, string ship = "SpaceBee")
+    {
+        ToHangar(gold: 30000);
+        ViewShip(ship);
+        ToMissions();
+        Game.TapCard(card);
+        Game.Run(3);
+        Game.Load("Earth Scene");
+    }
+
+    static float Distance2D(Vector3 a, Vector3 b) { return Vector2.Distance(a, b); }
+
+    [Fact]
+    public void Job17_TargetIsPlacedPointedAtMeasuredAndTimed()
+    {
+        ToEarth("CargoCard", "NeedleX");
+        Assert.StartsWith("Station", Target.name);
+        var pointer = Game.Find("Pointer3D").transform;
+        var toTarget = (Target.position - pointer.position).normalized;
+        Assert.True(Vector3.Dot(pointer.rotation * Vector3.up, toTarget) > 0.999f);
+        var ship = Game.Find("NeedleX").transform;
+        Assert.InRange(float.Parse(Game.Label("Distance")), 1, 10000);
+        Game.Seconds(2.1f);
+        Assert.Equal("00:02", Game.Label("Timer"));
+    }
+
+    [Theory]
+    [InlineData("CargoCard", "Station", 3000, "DOCK")]
+    [InlineData("RepairCard", "Hubble", 5000, "REPAIR")]
+    [InlineData("LaunchCard", "Point", 6000, "SET UP")]
+    public void TargetAndButtonWordFollowTheMissionType(string card, string prefab, float radius, string word)
+    {
+        ToEarth(card);
+        Assert.StartsWith(prefab, Target.name);
+        Assert.Equal(radius, Distance2D(Target.position, Game.Find("CenterPoint").transform.position), 1);
+        Target.gameObject.SendMessage("OnTriggerEnter", Game.Find("SpaceBee").GetComponent<Collider>());
+        Assert.Equal(word, Game.Label("QuestLabel"));
+    }
+
+    [Fact]
+    public void TimerShowsMinutesAndSeconds()
+    {
+        ToEarth("CargoCard");
+        UnityEngine.Object.FindObjectOfType<MissionTargetGenerator>().timer = 75.4f - Time.fixedDeltaTime;
+        Game.Run(1);
+        Assert.Equal("01:15", Game.Label("Timer"));
+    }
+
+    /// <summary>Puts the target off screen, far out at this angle from the screen's centre
+    /// (counterclockwise from the right), and returns where the arrow goes on the screen.</summary>
+    static Vector3 ArrowFor(float degrees)
+    {
+        var camera = Camera.main;
+        var towards = new Vector3(Mathf.Cos(degrees * Mathf.Deg2Rad), Mathf.Sin(degrees * Mathf.Deg2Rad), 0) * 3000;
+        Target.position = camera.ScreenToWorldPoint(new Vector3(960, 540, 100) + towards);
+        Game.Run(1);
+        return camera.WorldToScreenPoint(Game.Find("TargetArrow").transform.position);
+    }
+
+    [Fact]
+    public void Job18_ArrowsPointAtOffScreenTargetsAndTheLabelFollowsOnScreen()
+    {
+        ToEarth("CargoCard");
+        UnityEngine.Object.FindObjectOfType<MyCam>().enabled = false;
+        var arrow = Game.Find("TargetArrow");
+        var at = ArrowFor(40);
+        Assert.True(arrow.GetComponent<Image>().enabled);
+        Assert.Null(Game.Find("TargetLabel"));
+        Assert.Equal(1080, at.y, 0);
+        Assert.Equal(960 + 540 / Math.Tan(40 * Math.PI / 180), at.x, 0);
+        Target.position = Camera.main.ScreenToWorldPoint(new Vector3(1200, 700, 100));
+        Game.Run(2);
+        Assert.False(arrow.GetComponent<Image>().enabled);
+        var label = Game.Find("TargetLabel").transform.position;
+        Assert.Equal((1200, 700), (Math.Round(label.x), Math.Round(label.y)));
+
+        Game.Load("Stratosphere");
+        var ringArrow = Game.Find("RingArrow").GetComponent<Renderer>();
+        Assert.True(ringArrow.enabled);
+        var camera = Game.Find("MainCamera").transform;
+        Game.Find("Ring0").transform.position = camera.position + camera.forward * 100;
+        Game.Run(1);
+        Assert.False(ringArrow.enabled);
+    }
+
+    [Theory]
+    [InlineData(10, 1920, -1)]
+    [InlineData(170, 0, -1)]
+    [InlineData(260, -1, 0)]
+    public void ArrowTakesTheScreenEdgeThatItsAngleFalls(float degrees, float x, float y)
+    {
+        ToEarth("CargoCard");
+        UnityEngine.Object.FindObjectOfType<MyCam>().enabled = false;
+        var at = ArrowFor(degrees);
+        Assert.Equal(x < 0 ? at.x : x, at.x, 0);
+        Assert.Equal(y < 0 ? at.y : y, at.y, 0);
+    }
+
+    [Fact]
+    public void Job19_ReachingTheTargetAndTappingItsButtonPaysTheReward()
+    {
+        ToEarth("CargoCard");
+        int reward = (int)CurrentMission.reward;
+        Assert.Null(Game.Find("QuestButton"));
+        Target.gameObject.SendMessage("OnTriggerEnter", Game.Find("SpaceBee").GetComponent<Collider>());
+        Game.Tap("QuestButton");
+        Assert.Equal(reward.ToString(), Game.Label("BonusCount"));
+        Assert.Equal(30000 + reward, PlayerPrefs.GetInt("gold"));
+        Assert.Equal(0, Time.timeScale);
+        Game.Tap("ToHangar");
+        Game.Run(3);
+        Assert.Equal((30000 + reward).ToString(), Game.Label("Gold"));
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void Job27_CrosshairHidesTheCursorAndIsDrawnOnTheMouse()
+    {
+        ToEarth("CargoCard");
+        Input.mousePosition = new Vector3(100, 200, 0);
+        Game.Run(1);
+        Assert.False(Cursor.visible);
+        Assert.Equal(new Rect(84, 864, 32, 32), GUI.drawnAt);
+    }
+
+    [Fact]
+    public void Job28_CloudsTurnAboutYAtTheirSpeed()
+    {
+        ToEarth("CargoCard");
+        var clouds = Game.Find("Clouds").transform;
+        float before = clouds.eulerAngles.y;
+        Game.Seconds(1);
+        Assert.Equal(3, clouds.eulerAngles.y - before, 1);
+    }
+}
