@@ -18,8 +18,6 @@ public class EarthTests : GameTest
         Game.Load("Earth Scene");
     }
 
-    static float Distance2D(Vector3 a, Vector3 b) { return Vector2.Distance(a, b); }
-
     [Fact]
     public void Job17_TargetIsPlacedPointedAtMeasuredAndTimed()
     {
@@ -28,7 +26,6 @@ public class EarthTests : GameTest
         var pointer = Game.Find("Pointer3D").transform;
         var toTarget = (Target.position - pointer.position).normalized;
         Assert.True(Vector3.Dot(pointer.rotation * Vector3.up, toTarget) > 0.999f);
-        var ship = Game.Find("NeedleX").transform;
         Assert.InRange(float.Parse(Game.Label("Distance")), 1, 10000);
         Game.Seconds(2.1f);
         Assert.Equal("00:02", Game.Label("Timer"));
@@ -42,7 +39,7 @@ public class EarthTests : GameTest
     {
         ToEarth(card);
         Assert.StartsWith(prefab, Target.name);
-        Assert.Equal(radius, Distance2D(Target.position, Game.Find("CenterPoint").transform.position), 1);
+        Assert.Equal(radius, Vector2.Distance(Target.position, Game.Find("CenterPoint").transform.position), 1);
         Target.gameObject.SendMessage("OnTriggerEnter", Game.Find("SpaceBee").GetComponent<Collider>());
         Assert.Equal(word, Game.Label("QuestLabel"));
     }
