@@ -112,10 +112,9 @@ namespace UnityEngine
 
     public static class GUI
     {
-        /// <summary>What was drawn last, and where.</summary>
-        public static Texture drawnTexture;
+        /// <summary>Where the last texture was drawn.</summary>
         public static Rect drawnAt;
 
-        public static void DrawTexture(Rect position, Texture image) { drawnAt = position; drawnTexture = image; }
+        public static void DrawTexture(Rect position, Texture image) { drawnAt = position; }
     }
 }

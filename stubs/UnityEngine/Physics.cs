@@ -3,7 +3,7 @@
 // the host delivers OnTriggerEnter and OnCollisionEnter with SendMessage.
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, VelocityChange }
 
     public class Rigidbody : Component
     {
@@ -30,7 +30,6 @@ namespace UnityEngine
         {
             if (mode == ForceMode.Force) perSecond += v / mass;
             else if (mode == ForceMode.Acceleration) perSecond += v;
-            else if (mode == ForceMode.Impulse) atOnce += v / mass;
             else atOnce += v;
         }
 
