@@ -31,7 +31,7 @@ namespace UnityEngine
             return (T)(object)copy;
         }
 
-        /// <summary>Destroys at the end of the frame, as Unity does.</summary>
+        /// <summary>Destroys a GameObject at the end of the frame, as Unity does.</summary>
         public static void Destroy(Object obj) { doomed.Add(obj); }
 
         public static void DontDestroyOnLoad(Object obj)
@@ -53,11 +53,7 @@ namespace UnityEngine
 
         internal static void FlushDestroys()
         {
-            foreach (var o in doomed.ToArray())
-            {
-                if (o is GameObject g) GameObject.DestroyNow(g);
-                else if (o is Component c && !c.destroyed) { c.gameObject.components.Remove(c); MonoBehaviour.all.Remove(c as MonoBehaviour); c.destroyed = true; }
-            }
+            foreach (var o in doomed.ToArray()) GameObject.DestroyNow((GameObject)o);
             doomed.Clear();
         }
     }
