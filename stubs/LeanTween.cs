@@ -34,20 +34,20 @@ public static class LeanTween
 {
     static readonly List<LTDescr> tweens = new List<LTDescr>();
 
-    static LTDescr Add(GameObject target, float time, Action<float> apply)
+    /// <summary>A tween of one value from its start to its end, set on the target each frame.</summary>
+    static LTDescr Add(GameObject target, float from, float to, float time, Action<float> set)
     {
-        var tween = new LTDescr { target = target, duration = time, apply = apply };
+        var tween = new LTDescr { target = target, duration = time, apply = p => set(from + (to - from) * p) };
         tweens.Add(tween);
         return tween;
     }
 
     public static LTDescr moveX(RectTransform rectTransform, float to, float time)
     {
-        float from = rectTransform.localPosition.x;
-        return Add(rectTransform.gameObject, time, p =>
+        return Add(rectTransform.gameObject, rectTransform.localPosition.x, to, time, x =>
         {
             var v = rectTransform.localPosition;
-            v.x = from + (to - from) * p;
+            v.x = x;
             rectTransform.localPosition = v;
         });
     }
@@ -55,11 +55,10 @@ public static class LeanTween
     public static LTDescr alphaText(RectTransform rectTransform, float to, float time)
     {
         var text = rectTransform.GetComponent<Text>();
-        float from = text.color.a;
-        return Add(rectTransform.gameObject, time, p =>
+        return Add(rectTransform.gameObject, text.color.a, to, time, a =>
         {
             var c = text.color;
-            c.a = from + (to - from) * p;
+            c.a = a;
             text.color = c;
         });
     }
@@ -67,11 +66,10 @@ public static class LeanTween
     public static LTDescr rotateZ(GameObject gameObject, float to, float time)
     {
         float from = gameObject.transform.localEulerAngles.z;
-        if (from > 180) from -= 360;
-        return Add(gameObject, time, p =>
+        return Add(gameObject, from > 180 ? from - 360 : from, to, time, z =>
         {
             var e = gameObject.transform.localEulerAngles;
-            e.z = from + (to - from) * p;
+            e.z = z;
             gameObject.transform.localEulerAngles = e;
         });
     }

@@ -90,7 +90,7 @@ namespace UnityEngine
             foreach (var b in running) b.Call("OnDisable");
             // Outside a scene's building, what comes active wakes at once, as in Unity.
             if (!SceneManagement.SceneManager.building)
-                foreach (var b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy).ToList()) { b.awoken = true; b.Call("Awake"); }
+                foreach (var b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy).ToList()) b.Wake();
         }
 
         IEnumerable<MonoBehaviour> Behaviours()
@@ -274,6 +274,12 @@ namespace UnityEngine
         }
 
         internal static void ClearTimers() { timers.Clear(); }
+
+        internal void Wake()
+        {
+            awoken = true;
+            Call("Awake");
+        }
 
         /// <summary>Finds a message by name, private ones and those of base classes too.</summary>
         internal void Call(string message, object value = null)

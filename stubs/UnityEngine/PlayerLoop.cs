@@ -48,7 +48,7 @@ namespace UnityEngine
             {
                 woke = false;
                 foreach (var b in MonoBehaviour.all.ToArray())
-                    if (!b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) { b.awoken = woke = true; b.Call("Awake"); }
+                    if (!b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) { woke = true; b.Wake(); }
             }
             foreach (var b in MonoBehaviour.all.ToArray())
                 if (b.awoken && !b.started && !b.destroyed && b.isActiveAndEnabled) { b.started = true; b.Call("Start"); }
