@@ -111,7 +111,7 @@ public class MissionTargetGenerator : MonoBehaviour
         // "01:15".
         timer = timer + Time.deltaTime;
         minutes = Mathf.Floor(timer / 60);
-        seconds = (timer % 60);
+        seconds = Mathf.Floor(timer % 60);
 
         time.text = minutes.ToString("00") + ":" + seconds.ToString("00");
     }

@@ -110,6 +110,7 @@ public class RocketController : MonoBehaviour {
 			// Height in space is measured as distance from the cosmosCenter object, not from the
 			// ship's own spawn point.
 			_startCoords = GameObject.FindGameObjectWithTag ("cosmosCenter").transform.position;
+			FindObjectOfType<MissionTargetGenerator>().distance.text = Vector3.Distance(FindObjectOfType<MissionTargetGenerator>().targetPos, gameObject.transform.position).ToString();
 		} else if (SceneManager.GetActiveScene().name == "Stratosphere") {
 
 			shuttleEngine = GameObject.Find ("shuttleEngine").GetComponent<NTSound> ();

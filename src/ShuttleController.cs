@@ -490,7 +490,7 @@ public class ShuttleController : MonoBehaviour
     {
         float result = 0;
 
-        switch (CurrentMission.cargo.ToString())
+        switch (CurrentMission.cargo.ToString(System.Globalization.CultureInfo.InvariantCulture))
         {
             case "0.5":
                 result = 1.01f;

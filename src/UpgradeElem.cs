@@ -67,6 +67,7 @@ public class UpgradeElem : MonoBehaviour
             {
                 level.text = "Level: " + 10;
                 buyButton.gameObject.SetActive(false);
+                Upgrade.Instance.UpdateGold();
             }
         }
         Debug.Log("Buy");

@@ -18,15 +18,17 @@ public class EarthTests : GameTest
         Game.Load("Earth Scene");
     }
 
-    [Fact]
-    public void Job17_TargetIsPlacedPointedAtMeasuredAndTimed()
+    [Theory]
+    [InlineData("SpaceBee")]
+    [InlineData("NeedleX")]
+    public void Job17_TargetIsPlacedPointedAtMeasuredAndTimed(string ship)
     {
-        ToEarth("CargoCard", "NeedleX");
+        ToEarth("CargoCard", ship);
         Assert.StartsWith("Station", Target.name);
         var pointer = Game.Find("Pointer3D").transform;
         var toTarget = (Target.position - pointer.position).normalized;
         Assert.True(Vector3.Dot(pointer.rotation * Vector3.up, toTarget) > 0.999f);
-        Assert.InRange(float.Parse(Game.Label("Distance")), 1, 10000);
+        Assert.Equal(Vector3.Distance(Target.position, Game.Find(ship).transform.position), float.Parse(Game.Label("Distance")), 1);
         Game.Seconds(2.1f);
         Assert.Equal("00:02", Game.Label("Timer"));
     }
@@ -48,9 +50,12 @@ public class EarthTests : GameTest
     public void TimerShowsMinutesAndSeconds()
     {
         ToEarth("CargoCard");
-        UnityEngine.Object.FindObjectOfType<MissionTargetGenerator>().timer = 75.4f - Time.fixedDeltaTime;
-        Game.Run(1);
-        Assert.Equal("01:15", Game.Label("Timer"));
+        foreach (var (seconds, shown) in new[] { (75.4f, "01:15"), (59.6f, "00:59") })
+        {
+            UnityEngine.Object.FindObjectOfType<MissionTargetGenerator>().timer = seconds - Time.fixedDeltaTime;
+            Game.Run(1);
+            Assert.Equal(shown, Game.Label("Timer"));
+        }
     }
 
     /// <summary>Puts the target off screen, far out at this angle from the screen's centre

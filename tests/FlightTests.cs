@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityStandardAssets.Cameras;
@@ -65,6 +66,18 @@ public class FlightTests : GameTest
         Stick("GasStick", 0, 1);
         Game.Seconds(5.5f);
         Near(75 * 300 * 0.02 * multiplier / 90000 * 100, FuelDrop());
+
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Game.Start();
+            Launch("NeedleX");
+            CurrentMission.cargo = 4.5f;
+            Stick("GasStick", 0, 1);
+            Assert.True(FuelDrop() > 0);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     static float FuelDrop() { return NextFuel() - NextFuel(); }

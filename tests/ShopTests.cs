@@ -106,6 +106,7 @@ public class ShopTests : GameTest
         Assert.Equal("Level: 10", Game.Label("fuelLevel"));
         Assert.Null(Game.Find("fuelBuy"));
         Assert.Equal(50, PlayerPrefs.GetInt("gold"));
+        Assert.Equal("50", Game.Label("Gold"));
         Game.Tap("speedBuy");
         Assert.Equal("Level: 0", Game.Label("speedLevel"));
         Assert.Equal(50, PlayerPrefs.GetInt("gold"));
