@@ -108,7 +108,7 @@ public static class Scenes
         ButtonWith<ButtonRateUs>("WindowRateUs", b => b.OnClikedRateUs, rating.window.transform);
         ButtonWith<ButtonSendEmail>("SendEmail", b => b.OnClikedSendEmail, rating.window.transform);
         ButtonWith<ButtonClose>("CloseRating", b => b.OnClickedClose, rating.window.transform);
-        Add<GraphicIgnoreRaycast>("Overlay", rating.window.transform).gameObject.AddComponent<Image>();
+        Add<GraphicIgnoreRaycast>("Overlay", rating.window.transform);
         var toggle = ButtonWith<ButtonShowRatingWindows>("RatingToggle", b => b.OnClicked);
         toggle.text = Label("RatingToggleLabel", toggle.transform);
 
@@ -155,7 +155,6 @@ public static class Scenes
         {
             var elem = Add<UpgradeElem>(type + "Upgrade");
             elem.upgradeType = type;
-            elem.type = Label(type + "Type", elem.transform, type.ToString().ToUpper());
             elem.level = Label(type + "Level", elem.transform);
             elem.price = Label(type + "Price", elem.transform);
             elem.buyButton = Button(type + "Buy", null, elem.transform);
@@ -179,7 +178,6 @@ public static class Scenes
             var element = Add<MissionElement>(name);
             element.missionType = type;
             element.transform.localPosition = new Vector3(0, 300 - 300 * slot, 0);
-            element.distance = Label(name + "Distance", element.transform);
             element.mass = Label(name + "Cargo", element.transform);
             var button = Button("Button", () => missions.ToGame(element), element.transform);
             element.reward = Label(name + "Reward", button.transform);
@@ -275,7 +273,6 @@ public static class Scenes
         var pivot = Obj("Pivot", rig.transform);
         rig.cam = Add<Camera>("MainCamera", pivot.transform);
         rig.cam.tag = "MainCamera";
-        rig.camScript = rig.cam.gameObject.AddComponent<ProtectCameraFromWallClip>();
         rig.zooms = new[]
         {
             new ZoomStats { relativeMouseSencity = 300, pivotHeight = 2, camDistance = 30, fildOfView = 60 },
@@ -287,9 +284,6 @@ public static class Scenes
         var view = Add<DataView>("DataView");
         view.gasJoystick = Add<EasyJoystick>("GasStick");
         view.torqueJoystick = Add<EasyJoystick>("TorqueStick");
-        view.heightLable = Label("HeightLabel");
-        view.fuelLevel = Add<Image>("FuelLevel");
-        view.fuelLbl = Label("FuelLabel");
         view.startButton = Button("StartButton", null);
         view.myCam = rig;
         view.dataDisplay = Add<DataDisplay>("DataDisplay");
@@ -352,7 +346,6 @@ public static class Scenes
     static GameObject Target(string name, Transform prefabs)
     {
         var target = Obj(name, prefabs);
-        target.AddComponent<Collider>();
         target.AddComponent<TargetTrigger>();
         return target;
     }

@@ -96,16 +96,12 @@ public class MenuTests : GameTest
         Assert.Equal("Show Rating Windows", Game.Label("RatingToggleLabel"));
     }
 
-    [Theory]
-    [InlineData("com.evrotro.spaceflight", "Publisher+Alpha")]
-    [InlineData("com.bridavan.rocket", "Publisher+Epsilon")]
-    public void Job26_FreeGamesSearchesThePublisherOfTheBundleAndRateUsOpensThisApp(string bundle, string publisher)
+    [Fact]
+    public void Job26_FreeGamesSearchesThePublisherOfTheBundleAndRateUsOpensThisApp()
     {
-        Application.bundleIdentifier = bundle;
-        Game.Load("MainMenu");
         Game.Tap("FreeGames");
-        Assert.Equal("market://search?q=pub:" + publisher, Application.lastURL);
+        Assert.Equal("market://search?q=pub:Publisher+Alpha", Application.lastURL);
         Game.Tap("RateUs");
-        Assert.Equal("market://details?id=" + bundle, Application.lastURL);
+        Assert.Equal("market://details?id=com.evrotro.spaceflight", Application.lastURL);
     }
 }

@@ -240,8 +240,6 @@ namespace UnityEngine
             timers.Add(new Timer { owner = this, method = methodName, due = Time.now + time, repeat = repeatRate });
         }
 
-        public void CancelInvoke() { timers.RemoveAll(t => t.owner == this && t.method != null); }
-
         /// <summary>Runs the routine to its first yield now; the rest on scaled time, while the
         /// object stays active.</summary>
         public void StartCoroutine(IEnumerator routine) { Step(new Timer { owner = this, routine = routine }); }

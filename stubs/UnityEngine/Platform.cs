@@ -42,7 +42,7 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Ended }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public struct Touch
     {
