@@ -28,7 +28,7 @@ public class EarthTests : GameTest
         var pointer = Game.Find("Pointer3D").transform;
         var toTarget = (Target.position - pointer.position).normalized;
         Assert.True(Vector3.Dot(pointer.rotation * Vector3.up, toTarget) > 0.999f);
-        Assert.Equal(Vector3.Distance(Target.position, Game.Find(ship).transform.position), float.Parse(Game.Label("Distance")), 1);
+        Assert.Equal(Vector3.Distance(Target.position, Game.Find(ship).transform.position), float.Parse(Game.Label("Distance")), 1f);
         Game.Seconds(2.1f);
         Assert.Equal("00:02", Game.Label("Timer"));
     }
