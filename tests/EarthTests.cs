@@ -10,11 +10,7 @@ public class EarthTests : GameTest
 
     static void ToEarth(string card, string ship = "SpaceBee")
     {
-        ToHangar(gold: 30000);
-        ViewShip(ship);
-        ToMissions();
-        Game.TapCard(card);
-        Game.Run(3);
+        Launch(ship, card);
         Game.Load("Earth Scene");
     }
 

@@ -33,13 +33,14 @@ public abstract class GameTest : IDisposable
         if (PlayerPrefs.GetString(ship + "Unlock", "false") != "true") Game.Tap("Buy");
     }
 
-    /// <summary>From a fresh save to the launch pad with the named ship and a cargo mission.</summary>
-    protected static void Launch(string ship = "SpaceBee")
+    /// <summary>From a fresh save to the launch pad with the named ship and the mission of the
+    /// named card.</summary>
+    protected static void Launch(string ship = "SpaceBee", string card = "CargoCard")
     {
         ToHangar(gold: 30000);
         ViewShip(ship);
         ToMissions();
-        Game.TapCard("CargoCard");
+        Game.TapCard(card);
         Game.Run(3);
     }
 
