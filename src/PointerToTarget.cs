@@ -29,6 +29,7 @@ public class PointerToTarget : MonoBehaviour {
             return;
         }
         GetComponent<Renderer>().enabled = true;
+        GetComponent<Image>().enabled = true;
             target.x -= 0.5f;
             target.y -= 0.5f;
             target.z = 0;

@@ -33,8 +33,8 @@ public class PointerToTarget2 : MonoBehaviour
     void PositionArrow()
     {
         Vector3 target = Camera.main.WorldToScreenPoint(t.position);
-        // Only x and y are checked, in pixels. z is ignored.
-        if (onScreen(target))
+        // x and y are checked in pixels; a point behind the camera (negative z) is off screen.
+        if (target.z > 0 && onScreen(target))
         {
             GetComponent<Image>().enabled = false;
             targetLabel.gameObject.SetActive(true);

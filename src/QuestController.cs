@@ -62,7 +62,8 @@ public class QuestController : MonoBehaviour {
         Debug.Log((int)CurrentMission.reward);
         Debug.Log(PlayerPrefs.GetInt("gold"));
         GameObject.Find("BonusCount").GetComponent<Text>().text = (CurrentMission.reward).ToString();
-        // Gold reads as 0 when unset. Each click adds the reward again.
+        // Gold reads as 0 when unset. The button is hidden so the reward is added once.
+        questButton.gameObject.SetActive(false);
         PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + (int)CurrentMission.reward);
         Debug.Log(PlayerPrefs.GetInt("gold"));
         // Stops time, which halts camera input and radio playback. A later scene load does not

@@ -81,14 +81,22 @@ public class EarthTests : GameTest
         Assert.False(arrow.GetComponent<Image>().enabled);
         var label = Game.Find("TargetLabel").transform.position;
         Assert.Equal((1200, 700), (Math.Round(label.x), Math.Round(label.y)));
+        var camera = Camera.main.transform;
+        Target.position = camera.position - camera.forward * 100 + camera.rotation * Vector3.right * 10;
+        Game.Run(2);
+        Assert.True(arrow.GetComponent<Image>().enabled);
+        Assert.Null(Game.Find("TargetLabel"));
 
         Game.Load("Stratosphere");
-        var ringArrow = Game.Find("RingArrow").GetComponent<Renderer>();
-        Assert.True(ringArrow.enabled);
-        var camera = Game.Find("MainCamera").transform;
+        var ringArrow = Game.Find("RingArrow");
+        Assert.True(ringArrow.GetComponent<Renderer>().enabled);
+        camera = Game.Find("MainCamera").transform;
         Game.Find("Ring0").transform.position = camera.position + camera.forward * 100;
         Game.Run(1);
-        Assert.False(ringArrow.enabled);
+        Assert.False(ringArrow.GetComponent<Renderer>().enabled || ringArrow.GetComponent<Image>().enabled);
+        Game.Find("Ring0").transform.position = camera.position + camera.forward * 100 + camera.rotation * Vector3.right * 1000;
+        Game.Run(1);
+        Assert.True(ringArrow.GetComponent<Renderer>().enabled && ringArrow.GetComponent<Image>().enabled);
     }
 
     [Theory]
@@ -112,6 +120,7 @@ public class EarthTests : GameTest
         Assert.Null(Game.Find("QuestButton"));
         Target.gameObject.SendMessage("OnTriggerEnter", Game.Find("SpaceBee").GetComponent<Collider>());
         Game.Tap("QuestButton");
+        Assert.Null(Game.Find("QuestButton"));
         Assert.Equal(reward.ToString(), Game.Label("BonusCount"));
         Assert.Equal(30000 + reward, PlayerPrefs.GetInt("gold"));
         Assert.Equal(0, Time.timeScale);
