@@ -63,12 +63,15 @@ public class NTSound : MonoBehaviour
 		set
 		{
 			// Clamped before saving, so 1.5 is stored as 1. Only registered sounds get the new
-			// volume.
+			// volume; sounds that wake later read the saved one.
 			float newValue	= Mathf.Clamp01( value );
 			PlayerPrefs.SetFloat( "sound_volume", newValue );
-			foreach ( KeyValuePair< string, NTSound > keyValue in dictionary )
+			if ( dictionary != null )
 			{
-				keyValue.Value.audio.volume	= newValue * keyValue.Value.localVolume;
+				foreach ( KeyValuePair< string, NTSound > keyValue in dictionary )
+				{
+					keyValue.Value.audio.volume	= newValue * keyValue.Value.localVolume;
+				}
 			}
 		}
 	}
@@ -117,7 +120,11 @@ public class NTSound : MonoBehaviour
 
 	void OnDestroy()
 	{
-		dictionary.Remove( gameObject.name );
+		NTSound registered;
+		if ( dictionary.TryGetValue( gameObject.name, out registered ) && registered == this )
+		{
+			dictionary.Remove( gameObject.name );
+		}
 	}
 
 	public static void PauseAllLoops()

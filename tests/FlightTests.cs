@@ -99,6 +99,7 @@ public class FlightTests : GameTest
     [Fact]
     public void PressureFollowsHeightBandsAndSpaceSpeedScalesToTheShip()
     {
+        PlayerPrefs.SetInt("CurrentSpaceBee_speed", 2);
         ToStratosphere();
         foreach (var (km, kPa) in new[] { (0.05f, "101.33"), (0.1f, "0"), (4f, "79.46"), (16f, "5.47"), (30f, "0.27"), (35f, "0") })
         {
@@ -168,6 +169,21 @@ public class FlightTests : GameTest
         var pushed = booster.velocity;
         Game.Seconds(1);
         Assert.Equal(pushed, booster.velocity);
+    }
+
+    [Theory]
+    [InlineData("SpaceBee")]
+    [InlineData("NeedleX")]
+    public void OrbitalThrustGrowsTwoPercentASpeedLevel(string ship)
+    {
+        PlayerPrefs.SetInt("Current" + ship + "_speed", 2);
+        ToStratosphere(ship);
+        Game.Seconds(9);
+        var body = Ship.GetComponent<Rigidbody>();
+        var coasting = body.velocity * (1 - body.drag * Time.fixedDeltaTime);
+        Stick("GasStick", 0, 1);
+        Game.Run(1);
+        Assert.Equal(8000000 * 1.04f / body.mass * Time.fixedDeltaTime * (1 - body.drag * Time.fixedDeltaTime), (body.velocity - coasting).magnitude, 3);
     }
 
     [Theory]
@@ -256,9 +272,17 @@ public class FlightTests : GameTest
     [Fact]
     public void Job22_SoundsAreFoundByNameAndLoopsPauseTogether()
     {
+        NTSound.volume = 0.7f;
         Launch();
         var engine = NTSound.GetSound("shuttleEngine");
         Assert.Same(Game.Find("shuttleEngine").GetComponent<NTSound>(), engine);
+        Assert.Equal(0.7f, engine.audio.volume);
+        var twin = new GameObject("shuttleEngine");
+        twin.AddComponent<NTSound>();
+        Game.Run(1);
+        UnityEngine.Object.Destroy(twin);
+        Game.Run(1);
+        Assert.Same(engine, NTSound.GetSound("shuttleEngine"));
         Assert.Null(NTSound.GetSound("nowhere"));
         NTSound.volume = 0.4f;
         Assert.Equal((0.4f, 0.4f), (PlayerPrefs.GetFloat("sound_volume"), engine.audio.volume));
