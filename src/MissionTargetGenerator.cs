@@ -101,7 +101,7 @@ public class MissionTargetGenerator : MonoBehaviour
         Vector3 pos;
 		pos.x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad);
 		pos.y = center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad);
-		pos.z = center.z + radius * Mathf.Sin(ang) * Mathf.Cos(ang);
+		pos.z = center.z + radius * Mathf.Sin(ang * Mathf.Deg2Rad) * Mathf.Cos(ang * Mathf.Deg2Rad);
 		return pos;
 	}
 

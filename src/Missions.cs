@@ -28,7 +28,7 @@ public class Missions : MonoBehaviour
     void Start()
     {
         gold.text = PlayerPrefs.GetInt("gold").ToString();
-        _currentShip = PlayerPrefs.GetString(PlayerPrefs.GetString("currentShip"), "SpaceBee");
+        _currentShip = PlayerPrefs.GetString("currentShip", "SpaceBee");
         Ololo();
 
         // Records the slot positions in the original list order before sorting, so the sorted
