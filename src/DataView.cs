@@ -63,7 +63,7 @@ public class DataView : MonoBehaviour
 		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "shuttleLevel")
 			dataDisplay.SpeedLable.text = "Speed: " + speed.ToString ("0.##") + " m/s";
 		else
-			dataDisplay.SpeedLable.text = "Speed: " + (speed * CurrentShipData.speed / (baseSpeed * (CurrentShipData.speedLevel == 0 ? 1 : 1 + CurrentShipData.speedLevel * 0.02f))).ToString ("0.##") + " m/s";
+			dataDisplay.SpeedLable.text = "Speed: " + (speed * CurrentShipData.speed / (baseSpeed * (1 + CurrentShipData.speedLevel * 0.02f))).ToString ("0.##") + " m/s";
 		
 		dataDisplay.HeightLabel.text = "Height: " + height.ToString ("0.##") + " km";
 		dataDisplay.MassLabel.text = "Mass: " + (mass / 1000f).ToString () + "k tons";

@@ -244,11 +244,11 @@ public class RocketController : MonoBehaviour {
 				if (PlayerPrefs.GetString ("currentShip") == "SpaceBee") {
 					// Thrust grows 2% for each speed level. For example, level 3 gives
 					// 8000000*1.06.
-					_rigidBody.AddRelativeForce (new Vector3 (0, 8000000 * (CurrentShipData.speedLevel == 0 ? 1 : 1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs ().y);
+					_rigidBody.AddRelativeForce (new Vector3 (0, 8000000 * (1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs ().y);
 				}
 
 				if (PlayerPrefs.GetString ("currentShip") == "PhotonM") {
-					_rigidBody.AddRelativeForce (new Vector3 (0, 11000000 * (CurrentShipData.speedLevel == 0 ? 1 : 1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs ().y);
+					_rigidBody.AddRelativeForce (new Vector3 (0, 11000000 * (1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs ().y);
 				}
 
 				//задание угловой скорости вращения

@@ -255,11 +255,11 @@ public class ShuttleController : MonoBehaviour
                     // Thrust scales with upgrade level. Level 0 counts as 1, level 1 as 1.02 and
                     // level 3 as 1.06, which gives NeedleX 8.48 million at full stick. Negative
                     // input thrusts backwards.
-                    _rigidBody.AddRelativeForce(new Vector3(0, 8000000 * (CurrentShipData.speedLevel == 0 ? 1 : 1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs().y);
+                    _rigidBody.AddRelativeForce(new Vector3(0, 8000000 * (1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs().y);
                 }
                 if (PlayerPrefs.GetString("currentShip") == "StarDagon")
                 {
-                    _rigidBody.AddRelativeForce(new Vector3(0, 11000000 * (CurrentShipData.speedLevel == 0 ? 1 : 1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs().y);
+                    _rigidBody.AddRelativeForce(new Vector3(0, 11000000 * (1 + CurrentShipData.speedLevel * 0.02f), 0) * GasInputs().y);
                 }
                 // Steering is ten times stronger while the gas stick is being touched.
                 var tor = 0f;
