@@ -405,22 +405,22 @@ public class RocketController : MonoBehaviour {
 			if (_go) {
 				// On the pad, fuel burns the whole time after ignition, no matter the joystick.
 				// For example, 4300*0.02*1.02 is about 87.7 per step.
-				fuelCount -= 4300 * Time.fixedDeltaTime * FuelСonsumptionMultiplier();
+				fuelCount -= 4300 * Time.fixedDeltaTime * FuelConsumptionMultiplier();
 			}
 		} else if (SceneManager.GetActiveScene ().name == "Stratosphere") {
 			Debug.Log(DataView.Instance.gasJoystick.JoystickTouch.y);
 			if (DataView.Instance.gasJoystick.JoystickTouch.y > 0) {
-				fuelCount -= 300 * Time.fixedDeltaTime * FuelСonsumptionMultiplier();
+				fuelCount -= 300 * Time.fixedDeltaTime * FuelConsumptionMultiplier();
 			}
 		} else if(SceneManager.GetActiveScene ().name == "Earth Scene") {
 			if (DataView.Instance.gasJoystick.JoystickTouch.y > 0) {
 				Debug.Log(PlayerPrefs.GetString ("currentShip"));
 				if (PlayerPrefs.GetString ("currentShip") == "SpaceBee") {
-					fuelCount -= 155 * Time.fixedDeltaTime * FuelСonsumptionMultiplier();
+					fuelCount -= 155 * Time.fixedDeltaTime * FuelConsumptionMultiplier();
 				}
 
 				if (PlayerPrefs.GetString ("currentShip") == "PhotonM") {
-					fuelCount -= 200 * Time.fixedDeltaTime * FuelСonsumptionMultiplier();
+					fuelCount -= 200 * Time.fixedDeltaTime * FuelConsumptionMultiplier();
 				}
 			}
 		}
@@ -479,7 +479,7 @@ public class RocketController : MonoBehaviour {
 		}
 	}
 
-	private float FuelСonsumptionMultiplier()
+	private float FuelConsumptionMultiplier()
 	{
 		// Any cargo value not in the list below gives 0, which means no fuel use at all, including
 		// cargo 0.

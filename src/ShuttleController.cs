@@ -451,7 +451,7 @@ public class ShuttleController : MonoBehaviour
             {
                 if (PlayerPrefs.GetString("currentShip") == "NeedleX")
                 {
-                    fuelCount -= 6500 * Time.fixedDeltaTime * FuelСonsumptionMultiplier();
+                    fuelCount -= 6500 * Time.fixedDeltaTime * FuelConsumptionMultiplier();
                 }
                 else
                 {
@@ -463,14 +463,14 @@ public class ShuttleController : MonoBehaviour
         {
             if (DataView.Instance.gasJoystick.JoystickTouch.y > 0)
             {
-                fuelCount -= 800 * Time.fixedDeltaTime * FuelСonsumptionMultiplier();
+                fuelCount -= 800 * Time.fixedDeltaTime * FuelConsumptionMultiplier();
             }
         }
         else if (SceneManager.GetActiveScene().name == "Earth Scene")
         {
             if (DataView.Instance.gasJoystick.JoystickTouch.y > 0)
             {
-                fuelCount -= 400 * Time.fixedDeltaTime * FuelСonsumptionMultiplier();
+                fuelCount -= 400 * Time.fixedDeltaTime * FuelConsumptionMultiplier();
             }
         }
 
@@ -486,7 +486,7 @@ public class ShuttleController : MonoBehaviour
     /// ToString text, so any value not listed, including 0, returns 0 and multiplies the burn to
     /// zero.
     /// </summary>
-    private float FuelСonsumptionMultiplier()
+    private float FuelConsumptionMultiplier()
     {
         float result = 0;
 
