@@ -26,18 +26,18 @@ public class BuildTrajectory : MonoBehaviour
         {
             points.Add(point);
         }
-        List<Transform> tt = new List<Transform>();
+        List<Transform> midpoints = new List<Transform>();
         // Adds one midpoint between each pair of neighbouring children, so n children give 2n-1
         // points; 0 or 1 child adds none.
         for (int i = 0; i < points.Count - 1; i++)
         {
-            GameObject t = new GameObject();
-            t.name += i;
-            t.transform.parent = gameObject.transform;
-            t.transform.position = (points[i].position + points[i + 1].position) / 2;
-            tt.Add(t.transform);
+            GameObject midpoint = new GameObject();
+            midpoint.name += i;
+            midpoint.transform.parent = gameObject.transform;
+            midpoint.transform.position = (points[i].position + points[i + 1].position) / 2;
+            midpoints.Add(midpoint.transform);
         }
-        foreach (Transform point in tt)
+        foreach (Transform point in midpoints)
         {
             points.Add(point);
         }

@@ -76,20 +76,17 @@ public class Hangar : MonoBehaviour
     /// </summary>
     public void SetLabels(string shipName)
     {
-        string t = PlayerPrefs.GetString("Base" + shipName.Trim());
-        int _speedLevel = PlayerPrefs.GetInt("Current" + shipName + "_speed", 0);
-        int _fuelLevel = PlayerPrefs.GetInt("Current" + shipName + "_fuel", 0);
-        int _cargoLevel = PlayerPrefs.GetInt("Current" + shipName + "_cargo", 0);
-        float s = 0;
-        float f = 0;
-        float c = 0;
-        s = 0.02f * _speedLevel * System.Convert.ToSingle((t.Split(';')[1].Split(':')[1].Trim())) + System.Convert.ToSingle((t.Split(';')[1].Split(':')[1].Trim()));
-        f = 0.02f * _fuelLevel * System.Convert.ToSingle((t.Split(';')[2].Split(':')[1].Trim())) + System.Convert.ToSingle((t.Split(';')[2].Split(':')[1].Trim()));
-        c = 0.02f * _cargoLevel * System.Convert.ToSingle((t.Split(';')[3].Split(':')[1].Trim())) + System.Convert.ToSingle((t.Split(';')[3].Split(':')[1].Trim()));
-        speedLabel.text = "SPEED: " + s;
-        fuelLabel.text = "FUEL: " + f;
-        cargoSpaceLabel.text = "CAPACITY: " + c;
-        shipNameLabel.text = t.Split(';')[0].Split(':')[1].Trim();
+        string baseStats = PlayerPrefs.GetString("Base" + shipName.Trim());
+        int speedLevel = PlayerPrefs.GetInt("Current" + shipName + "_speed", 0);
+        int fuelLevel = PlayerPrefs.GetInt("Current" + shipName + "_fuel", 0);
+        int cargoLevel = PlayerPrefs.GetInt("Current" + shipName + "_cargo", 0);
+        float speed = 0.02f * speedLevel * System.Convert.ToSingle(baseStats.Split(';')[1].Split(':')[1].Trim()) + System.Convert.ToSingle(baseStats.Split(';')[1].Split(':')[1].Trim());
+        float fuel = 0.02f * fuelLevel * System.Convert.ToSingle(baseStats.Split(';')[2].Split(':')[1].Trim()) + System.Convert.ToSingle(baseStats.Split(';')[2].Split(':')[1].Trim());
+        float cargo = 0.02f * cargoLevel * System.Convert.ToSingle(baseStats.Split(';')[3].Split(':')[1].Trim()) + System.Convert.ToSingle(baseStats.Split(';')[3].Split(':')[1].Trim());
+        speedLabel.text = "SPEED: " + speed;
+        fuelLabel.text = "FUEL: " + fuel;
+        cargoSpaceLabel.text = "CAPACITY: " + cargo;
+        shipNameLabel.text = baseStats.Split(';')[0].Split(':')[1].Trim();
         UpdateBuyButton(shipName);
         // Sets _currentShip after UpdateBuyButton, which may already have made an unlocked ship
         // current.
@@ -98,11 +95,11 @@ public class Hangar : MonoBehaviour
         // Only the ship saved as current copies its stats into CurrentShipData for flight.
         if (PlayerPrefs.GetString("currentShip") == shipName.Trim())
         {
-            CurrentShipData.speed = s;
-            CurrentShipData.fuel = f;
-            CurrentShipData.cargo = c;
-            CurrentShipData.speedLevel = _speedLevel;
-            CurrentShipData.baseSpeed = System.Convert.ToSingle((t.Split(';')[1].Split(':')[1].Trim()));
+            CurrentShipData.speed = speed;
+            CurrentShipData.fuel = fuel;
+            CurrentShipData.cargo = cargo;
+            CurrentShipData.speedLevel = speedLevel;
+            CurrentShipData.baseSpeed = System.Convert.ToSingle(baseStats.Split(';')[1].Split(':')[1].Trim());
         }
     }
 
@@ -113,12 +110,12 @@ public class Hangar : MonoBehaviour
 
     void UpdateBuyButton(string shipName)
     {
-        string t = PlayerPrefs.GetString("Base" + shipName.Trim());
+        string baseStats = PlayerPrefs.GetString("Base" + shipName.Trim());
 
         if (!System.Convert.ToBoolean(PlayerPrefs.GetString(shipName + "Unlock", "false")))
         {
-            float.TryParse(t.Split(';')[4].Split(':')[1].Trim(), out _priceCurrentShip);
-            priceLabel.text = (t.Split(';')[4].Split(':')[1].Trim());
+            float.TryParse(baseStats.Split(';')[4].Split(':')[1].Trim(), out _priceCurrentShip);
+            priceLabel.text = baseStats.Split(';')[4].Split(':')[1].Trim();
             IconBuyButton.enabled = true;
             priceLabel.enabled = true;
             go.enabled = false;

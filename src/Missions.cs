@@ -29,7 +29,7 @@ public class Missions : MonoBehaviour
     {
         gold.text = PlayerPrefs.GetInt("gold").ToString();
         _currentShip = PlayerPrefs.GetString("currentShip", "SpaceBee");
-        Ololo();
+        FillMissionCards();
 
         // Records the slot positions in the original list order before sorting, so the sorted
         // cards can take those slots.
@@ -51,7 +51,7 @@ public class Missions : MonoBehaviour
         }
     }
 
-    void Ololo()
+    void FillMissionCards()
     {
         repairMission.SetLabels(RepairMission.GetMissionParams());
         launchMission.SetLabels(LaunchMission.GetMissionParams());

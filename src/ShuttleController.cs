@@ -419,24 +419,24 @@ public class ShuttleController : MonoBehaviour
     /// </summary>
     private void FuelInit()
     {
-        var shareList = 0f;
+        var stageUsage = 0f;
 
         if (SceneManager.GetActiveScene().name == "shuttleLevel")
         {
-            shareList = 60;
-            stageLimit = (CurrentShipData.fuel / 100f) * shareList;
+            stageUsage = 60;
+            stageLimit = (CurrentShipData.fuel / 100f) * stageUsage;
             fuelCount = stageLimit;
         }
         else if (SceneManager.GetActiveScene().name == "Stratosphere")
         {
-            shareList = 30;
-            stageLimit = (CurrentShipData.fuel / 100f) * shareList;
+            stageUsage = 30;
+            stageLimit = (CurrentShipData.fuel / 100f) * stageUsage;
             fuelCount = stageLimit;
         }
         else if (SceneManager.GetActiveScene().name == "Earth Scene")
         {
-            shareList = 10;
-            stageLimit = (CurrentShipData.fuel / 100f) * shareList;
+            stageUsage = 10;
+            stageLimit = (CurrentShipData.fuel / 100f) * stageUsage;
             fuelCount = stageLimit;
         }
     }

@@ -33,7 +33,7 @@ namespace UnityStandardAssets.Cameras
         private float smoothXvelocity;
         private float smoothYvelocity;
         bool isTouch;
-        int toucheId;
+        int touchId;
         public float relativeMouseSencity;
         Vector2 lastPosition;
         public Camera cam;
@@ -42,7 +42,7 @@ namespace UnityStandardAssets.Cameras
         public int zoomLevel;
         public ZoomStats[] zooms;
         EasyJoystick easyJoystick;
-        Rect[] noToucheZones = new Rect[2];
+        Rect[] noTouchZones = new Rect[2];
 
         [SerializeField] private float m_MoveSpeed = 1f; // How fast the rig will move to keep up with the target's position.
         [Range(0f, 10f)] [SerializeField] private float m_TurnSpeed = 1.5f; // How fast the rig will rotate from user input.
@@ -65,12 +65,12 @@ namespace UnityStandardAssets.Cameras
 
             // Height over width scales vertical drag: 1080 over 1920 gives 0.5625, so a vertical
             // swipe turns less than an equal horizontal one in landscape.
-            divs = (Screen.height * 1f) / (Screen.width * 1);
+            screenAspect = (Screen.height * 1f) / (Screen.width * 1);
             m_LookAngle = startLookAngle;
 
             // Zones are in screen pixels and only checked when a touch begins.
-            noToucheZones[0] = new Rect(0, 0, 0.25f * Screen.width, 0.25f * Screen.width);
-            noToucheZones[1] = new Rect(0.85f * Screen.width, 0, 0.25f * Screen.width, 0.6f * Screen.width);
+            noTouchZones[0] = new Rect(0, 0, 0.25f * Screen.width, 0.25f * Screen.width);
+            noTouchZones[1] = new Rect(0.85f * Screen.width, 0, 0.25f * Screen.width, 0.6f * Screen.width);
         }
 
 
@@ -100,7 +100,7 @@ namespace UnityStandardAssets.Cameras
         /// This value, not the per-zoom one, scales touch deltas in HandleRotationMovement.
         /// </summary>
         float mouseSensity = 0.15f;
-        float divs = 1;
+        float screenAspect = 1;
 
         protected void Update()
         {
@@ -164,7 +164,7 @@ namespace UnityStandardAssets.Cameras
                         Touch[] myTouches = Input.touches;
                         for (int i = 0; i < myTouches.Length; i++)
                         {
-                            if (myTouches[i].fingerId == toucheId)
+                            if (myTouches[i].fingerId == touchId)
                             {
                                 if (myTouches[i].phase != TouchPhase.Ended)
                                 {
@@ -176,7 +176,7 @@ namespace UnityStandardAssets.Cameras
                                     lastPosition = myTouches[i].position;
                                     touchField *= mouseSensity;
                                     x = touchField.x;
-                                    y = touchField.y * divs;
+                                    y = touchField.y * screenAspect;
                                 }
                                 // Stops at the tracked finger even when it has ended, which drops
                                 // the drag.
@@ -197,9 +197,9 @@ namespace UnityStandardAssets.Cameras
                             if (myTouches[i].phase == TouchPhase.Began)
                             {
                                 bool check = true;
-                                foreach (Rect var in noToucheZones)
+                                foreach (Rect zone in noTouchZones)
                                 {
-                                    if (var.Contains(myTouches[i].position))
+                                    if (zone.Contains(myTouches[i].position))
                                     {
                                         check = false;
                                     }
@@ -207,7 +207,7 @@ namespace UnityStandardAssets.Cameras
                                 if (check)
                                 {
                                     isTouch = true;
-                                    toucheId = myTouches[i].fingerId;
+                                    touchId = myTouches[i].fingerId;
                                     lastPosition = myTouches[i].position;
                                     // x and y stay zero on the frame a drag starts, since the last
                                     // position was just set.
