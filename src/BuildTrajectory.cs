@@ -52,7 +52,7 @@ public class BuildTrajectory : MonoBehaviour
     public void CheckDistance(Transform t)
     {
         // Re-sorts the whole list each call so points[0] is the nearest point to t.
-        points = points.OrderBy(x => Vector2.Distance(t.position, x.transform.position)).ToList();
+        points = points.OrderBy(x => Vector2.Distance(t.position, x.position)).ToList();
 
         // More than 100 units from the nearest point counts as off the path and turns the warning
         // on.

@@ -16,8 +16,8 @@ public class Crosshair : MonoBehaviour {
 	    // top.
 	    Rect position = new Rect (mousePosition.x - (crosshairTexture.width * 0.5f),
 	                    (Screen.height - mousePosition.y) - (crosshairTexture.height * 0.5f),
-	                    (float)crosshairTexture.width,
-	                    (float)crosshairTexture.height
+	                    crosshairTexture.width,
+	                    crosshairTexture.height
 	    );
 	    GUI.DrawTexture (position, crosshairTexture);
 	}

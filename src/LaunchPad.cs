@@ -24,7 +24,7 @@ public class LaunchPad : MonoBehaviour
 
     void Awake()
     {
-		if(NTMusic.instance != null && NTMusic.instance.isActiveAndEnabled == true)
+		if(NTMusic.instance != null && NTMusic.instance.isActiveAndEnabled)
 		{
 			NTMusic.instance.Stop();
 		}

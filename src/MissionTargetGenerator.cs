@@ -63,7 +63,7 @@ public class MissionTargetGenerator : MonoBehaviour
 
 	        // Turns the target so its forward axis faces the center.
 	        Quaternion rot = Quaternion.FromToRotation(Vector3.forward, center - pos);
-	        GameObject orbit = Instantiate(_prefab, pos, rot) as GameObject;
+	        GameObject orbit = Instantiate(_prefab, pos, rot);
 
 	        targetPos = orbit.transform.position;
 	        FindObjectOfType<Pointer3D>().target = orbit.transform;

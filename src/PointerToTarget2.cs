@@ -44,7 +44,7 @@ public class PointerToTarget2 : MonoBehaviour
         targetLabel.gameObject.SetActive(false);
         Vector3 screenCenter = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         // Degrees counterclockwise from the right, normalized to 0..360 below.
-        float angle = (Mathf.Atan2(target.y - screenCenter.y, target.x - screenCenter.x) * Mathf.Rad2Deg);
+        float angle = Mathf.Atan2(target.y - screenCenter.y, target.x - screenCenter.x) * Mathf.Rad2Deg;
         float kEdges;
         // Divided as floats: 1920 over 1080 gives 1.78, cornerAngle 129.6, and edge borders at
         // about 32°, 148°, 212° and 328°.

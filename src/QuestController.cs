@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 public class QuestController : MonoBehaviour {
@@ -8,8 +7,6 @@ public class QuestController : MonoBehaviour {
     public Button questButton;
     public string[] messages;
     public GameObject popup;
-
-    static Dictionary<string, int> cg;
 
     void Start()
     {
@@ -61,7 +58,7 @@ public class QuestController : MonoBehaviour {
         popup.SetActive(true);
         Debug.Log((int)CurrentMission.reward);
         Debug.Log(PlayerPrefs.GetInt("gold"));
-        GameObject.Find("BonusCount").GetComponent<Text>().text = (CurrentMission.reward).ToString();
+        GameObject.Find("BonusCount").GetComponent<Text>().text = CurrentMission.reward.ToString();
         // Gold reads as 0 when unset. The button is hidden so the reward is added once.
         questButton.gameObject.SetActive(false);
         PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + (int)CurrentMission.reward);

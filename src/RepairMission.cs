@@ -10,8 +10,6 @@ public static class RepairMission
     private static List<float> _cargoRange;
     private static List<float> _rewardRange;
 
-    private static Dictionary<string, int> ci;
-
     // Параметры, важные для create mission
     public static float[] GetMissionParams()
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Globalization;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -262,8 +261,6 @@ public class RocketController : MonoBehaviour {
 
 				_rigidBody.AddRelativeTorque (new Vector3 (speed * TorqueInputs().y, 0, speed * TorqueInputs().x), ForceMode.VelocityChange);
 
-			} else if (SceneManager.GetActiveScene ().name != "Earth Scene") {
-				AscentToOrbit (5);
 			} else {
 				AscentToOrbit (5);
 			}
@@ -380,7 +377,7 @@ public class RocketController : MonoBehaviour {
 
 	private void FuelInit()
 	{
-		float stageUsage = default(Int32);
+		float stageUsage = 0;
 		//зависимости от сцены
 		if (SceneManager.GetActiveScene ().name == "shuttleLevel") {
 			stageUsage = 60;

@@ -276,15 +276,7 @@ public class ShuttleController : MonoBehaviour
             }
             else
             {
-                
-                if (SceneManager.GetActiveScene().name != "Earth Scene")
-                {
-                    AscentToOrbit(6f);
-                }
-                else
-                {
-                    AscentToOrbit(6f);
-                }
+                AscentToOrbit(6f);
             }
         }
 
@@ -295,7 +287,7 @@ public class ShuttleController : MonoBehaviour
 
     public void StartUp()
     {
-        fire.gameObject.SetActive(true);
+        fire.SetActive(true);
         if (!_inSpace)
         {
             stage.leftStage.transform.Find("Fire").gameObject.SetActive(true);
@@ -384,7 +376,7 @@ public class ShuttleController : MonoBehaviour
         }
         else
         {
-            _height = (Vector3.Distance(_myTransform.position, _startCoords)) + offsetValue;
+            _height = Vector3.Distance(_myTransform.position, _startCoords) + offsetValue;
         }
 
         return _height;

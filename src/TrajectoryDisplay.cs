@@ -46,7 +46,6 @@ public class TrajectoryDisplay : MonoBehaviour
     {
         if (SceneManager.GetActiveScene().name == "Stratosphere")
         {
-            var t = direction;
             var angle = 0f;
 
             if (distance > 0 && distance < 100)
@@ -63,7 +62,7 @@ public class TrajectoryDisplay : MonoBehaviour
             }
 
 
-            LeanTween.rotateZ(wrongWay.gameObject, angle * t, 1f);
+            LeanTween.rotateZ(wrongWay.gameObject, angle * direction, 1f);
         }
 
     }

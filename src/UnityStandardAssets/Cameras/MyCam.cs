@@ -65,7 +65,7 @@ namespace UnityStandardAssets.Cameras
 
             // Height over width scales vertical drag: 1080 over 1920 gives 0.5625, so a vertical
             // swipe turns less than an equal horizontal one in landscape.
-            screenAspect = (Screen.height * 1f) / (Screen.width * 1);
+            screenAspect = (float)Screen.height / Screen.width;
             m_LookAngle = startLookAngle;
 
             // Zones are in screen pixels and only checked when a touch begins.
@@ -81,9 +81,6 @@ namespace UnityStandardAssets.Cameras
                 // Dividing by screen width keeps turn per fraction of screen equal across
                 // resolutions: 300 over 1920 gives 0.15625.
                 item.mouseSensity = item.relativeMouseSencity / Screen.width;
-            }
-            for (int i = 0; i < zooms.Length; i++)
-            {
             }
 
             // Every start resets to the first zoom entry.
@@ -139,7 +136,7 @@ namespace UnityStandardAssets.Cameras
 			// Read the user input
 			float x = 0;
 			float y = 0;
-            if (_autoreturn == true)
+            if (_autoreturn)
             {
                 // Fixed targets replace any input, and the early return skips the tilt and
                 // look-angle update.
